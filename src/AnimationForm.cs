@@ -73,7 +73,7 @@ namespace MaDotPaint
 		}
 		private void button_cut_Click(object sender, System.EventArgs e)
 		{
-			string tmp = AppDomain.CurrentDomain.BaseDirectory + "cut" + "\\";
+			string tmp = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cut") + Path.DirectorySeparatorChar;
 			if(!Directory.Exists(tmp))
 				Directory.CreateDirectory(tmp);
 			if(MessageBox.Show(animWidth + "x" + animHeight + "pxで画像を分割して保存します。", "確認", MessageBoxButtons.OKCancel) == DialogResult.OK)

@@ -493,8 +493,9 @@ namespace MaDotPaint
 				// Read first part of local image descriptor (10 bytes)
 				byte[] imageDescriptor = ReadBytes(ms, 10);
 				
-				// If no global color table, use local image color table
-				if(!hasGlobalColorTable) {
+				// If no global color table, or the frame carries its own (as libgdiplus writes it),
+				// use local image color table
+				if(!hasGlobalColorTable || (imageDescriptor[9] & 0x80) != 0) {
 					if((imageDescriptor[9] & 0x80) == 0)
 						throw new Exception("Not found color table.");
 					

@@ -56,18 +56,17 @@ namespace MaDotPaint
 
             // The clipboard gets both PNG, which keeps alpha, and a plain bitmap for programs that
             // read only that format.
-            using (Bitmap src = CopyToArgb(bitmap))
-            using (MemoryStream stream = new MemoryStream())
-            {
-                src.Save(stream, ImageFormat.Png);
-                stream.Position = 0;
+            // Neither is disposed here: under Mono the clipboard reads them only when it is asked.
+            Bitmap src = CopyToArgb(bitmap);
+            MemoryStream stream = new MemoryStream();
+            src.Save(stream, ImageFormat.Png);
+            stream.Position = 0;
 
-                DataObject data = new DataObject();
-                data.SetData(PngFormat, false, stream);
-                data.SetData(DataFormats.Bitmap, true, src);
-                // The true argument keeps the data after the application exits.
-                Clipboard.SetDataObject(data, true);
-            }
+            DataObject data = new DataObject();
+            data.SetData(PngFormat, false, stream);
+            data.SetData(DataFormats.Bitmap, true, src);
+            // The true argument keeps the data after the application exits.
+            Clipboard.SetDataObject(data, true);
         }
 
         /// <summary>

@@ -345,9 +345,9 @@ namespace MaDotPaint
 		/// </summary>
 		public void SaveMDP(string path)
 		{
-			string tmpPath = AppDomain.CurrentDomain.BaseDirectory + "work" + "\\" + "work_" + GetTimeStamp();
+			string tmpPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "work", "work_" + GetTimeStamp());
 			Directory.CreateDirectory(tmpPath);
-			layerList.Select((v, i) => new { v, i }).ToList().ForEach(a => a.v.Image.Save(tmpPath +  "\\" + a.i.ToString("D5") + ".png"));
+			layerList.Select((v, i) => new { v, i }).ToList().ForEach(a => a.v.Image.Save(Path.Combine(tmpPath, a.i.ToString("D5") + ".png")));
 			ZipFile.CreateFromDirectory(tmpPath, tmpPath + ".zip", CompressionLevel.Fastest, false, Encoding.UTF8);
 			if(File.Exists(path))
 				File.Delete(path);
@@ -376,7 +376,7 @@ namespace MaDotPaint
 		}
 		public void LoadMDP(string path)
 		{
-			string tmpPath = AppDomain.CurrentDomain.BaseDirectory + "work" + "\\" + "work_" + GetTimeStamp() + "\\";
+			string tmpPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "work", "work_" + GetTimeStamp()) + Path.DirectorySeparatorChar;
 			Directory.CreateDirectory(tmpPath);
 			
 			try

@@ -35,7 +35,7 @@ namespace MaDotPaint
 		private bool controlMove;
 		private SaveData saveData;
 		private bool outofarea;
-		private string PALETTE_DIRECTORY = AppDomain.CurrentDomain.BaseDirectory + @"palette\";
+		private string PALETTE_DIRECTORY = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "palette") + Path.DirectorySeparatorChar;
 
 		private Point lastCursolPos = Point.Empty;
 		private System.Windows.Forms.Cursor cursor_rect  = new System.Windows.Forms.Cursor(new MemoryStream(Resources.cursor_rect ));
@@ -252,7 +252,7 @@ namespace MaDotPaint
 			button_loadclipboard.MouseMove += delegate(object sender, MouseEventArgs e) {
 				if (panel_clipboard.Visible == false) {
 					FukidashiClose();
-					Image img = Clipboard.GetImage();
+					Image img = ClipboardBitmapUtil.GetImage();
 					pictureBox_clipboard.Image = (img == null) ? noimage : BitmapUtil.AddAlpha(new Bitmap(img), toolStripStatusLabel_col2.BackColor);
 					panel_clipboard.Top = ((Button)sender).Top - 5;
 					panel_clipboard.Left = ((Button)sender).Right;
@@ -268,7 +268,7 @@ namespace MaDotPaint
 			button_paste.MouseMove += delegate(object sender, MouseEventArgs e) {
 				if (panel_clipboard.Visible == false) {
 					FukidashiClose();
-					Image img = Clipboard.GetImage();
+					Image img = ClipboardBitmapUtil.GetImage();
 					pictureBox_clipboard.Image = (img == null) ? noimage : BitmapUtil.AddAlpha(new Bitmap(img), toolStripStatusLabel_col2.BackColor);
 					panel_clipboard.Top = ((Button)sender).Top - 5;
 					panel_clipboard.Left = ((Button)sender).Right;
@@ -1028,7 +1028,7 @@ namespace MaDotPaint
 					pictureBox.SetCopyBitmap(copyImage, pictureBox.GetPoint(e.X, e.Y), false);
 					SetMainColor(copyImage, SystemColors.Control);
 					//クリップボードに見たままの色を転送
-					Clipboard.SetImage(BitmapUtil.RemoveAlpha((Bitmap)copyImage.Clone(), toolStripStatusLabel_col2.BackColor));
+					ClipboardBitmapUtil.SetImage(BitmapUtil.RemoveAlpha((Bitmap)copyImage.Clone(), toolStripStatusLabel_col2.BackColor));
 					//カーソルの位置を戻す
 					Cursor.Position = new Point(Math.Min(Cursor.Position.X,lastCursolPos.X), Math.Min(Cursor.Position.Y ,lastCursolPos.Y));
 					//切り取りの場合,消去する
@@ -1176,7 +1176,7 @@ namespace MaDotPaint
 		private void button_paste_Click(object sender, EventArgs e) {
 			FukidashiClose();
 			if (Clipboard.ContainsImage()) {
-				Image loadImage = Clipboard.GetImage();
+				Image loadImage = ClipboardBitmapUtil.GetImage();
 				if (loadImage != null) {
 					//透過色を設定する
 					copyImage = BitmapUtil.AddAlpha(new Bitmap(loadImage), toolStripStatusLabel_col2.BackColor);
@@ -1190,7 +1190,7 @@ namespace MaDotPaint
 			SetMainColor(null, colorBackup);
 			//クリップボードに何かが入っていた場合
 			if (Clipboard.ContainsImage()) {
-				Image loadImage = Clipboard.GetImage();
+				Image loadImage = ClipboardBitmapUtil.GetImage();
 				if (loadImage != null) {
 					//透過色を設定する
 					Bitmap bmp = new Bitmap(loadImage);
@@ -1206,7 +1206,7 @@ namespace MaDotPaint
 		/// The new path is timestamped to the second, so two images created in the same second get
 		/// the same name.
 		/// </summary>
-		private string CreateNewImagePath() { return Environment.CurrentDirectory + @"\Image_" + GetTimeStamp() + ".png"; }
+		private string CreateNewImagePath() { return Path.Combine(Environment.CurrentDirectory, "Image_" + GetTimeStamp() + ".png"); }
 
 		private string GetTimeStamp() { return DateTime.Now.ToString("yyyyMMddHHmmss"); }
 
@@ -1365,7 +1365,7 @@ namespace MaDotPaint
 			pictureBox.SetCopyBitmap(copyImage, pictureBox.GetPoint(36, 36), false);
 			SetMainColor(copyImage, SystemColors.Control);
 			// The rendered text is also put on the clipboard, with transparency included.
-			Clipboard.SetImage(copyImage);
+			ClipboardBitmapUtil.SetImage(copyImage);
 		}
 
 		/// <summary>
