@@ -18,7 +18,7 @@ namespace MaDotPaint.Tests
 		public Dialogs(DialogResult answer)
 		{
 			timer.Tick += delegate {
-				foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult != answer).ToList())
 				{
 					Answered++;
 					f.DialogResult = answer;
