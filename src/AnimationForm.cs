@@ -76,11 +76,11 @@ namespace MaDotPaint
 			string tmp = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cut") + Path.DirectorySeparatorChar;
 			if(!Directory.Exists(tmp))
 				Directory.CreateDirectory(tmp);
+			readComponentsValue();
 			if(MessageBox.Show(animWidth + "x" + animHeight + "pxで画像を分割して保存します。", "確認", MessageBoxButtons.OKCancel) == DialogResult.OK)
 				try
 				{
 					List<string>pngList = new List<string>();
-					readComponentsValue();
 					Bitmap bmp = layerManager.GetLayerJoinedBitmap();
 					if(bmp == null)
 						return;

@@ -308,6 +308,7 @@ namespace MaDotPaint
 		{
 			foreach(MaLayer l in layerList)
 			{
+				l.Image = (Bitmap)l.Image.Clone();
 				l.Image.RotateFlip(RotateFlipType.RotateNoneFlipX);
 			}
 			if(LayerModified != null)

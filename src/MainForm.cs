@@ -954,6 +954,7 @@ namespace MaDotPaint
 			if (InPicture(pt)) {
 				layerManager.SaveUndo(false);
 				layerManager.GetSelectedLayer().Image = BitmapUtil.FillBitmap(layerManager.GetSelectedLayer().Image, pt.X, pt.Y, toolStripStatusLabel_col1.BackColor, saveData.fillCapacity);
+				layerManager.DidDraw();
 			}
 		}
 		private void ReplaceCurrentColor(MouseEventArgs e) {
@@ -962,6 +963,7 @@ namespace MaDotPaint
 				layerManager.SaveUndo(false);
 				Bitmap bmp = layerManager.GetSelectedLayer().Image;
 				layerManager.GetSelectedLayer().Image = BitmapUtil.ReplaceColor(bmp, bmp.GetPixel(pt.X, pt.Y), toolStripStatusLabel_col1.BackColor, saveData.fillCapacity);
+				layerManager.DidDraw();
 			}
 		}
 		private void DrawCurrentColor(MouseEventArgs e, bool drawLine = false, bool save = true) {
@@ -1168,6 +1170,7 @@ namespace MaDotPaint
 				pictureBox.SetDrawRect();
 			}
 			else {
+				copyImage = (Bitmap)copyImage.Clone();
 				copyImage.RotateFlip(RotateFlipType.RotateNoneFlipX);
 				SetMainColor(copyImage, SystemColors.Control, pictureBox.GetPoint(36, 36));
 			}

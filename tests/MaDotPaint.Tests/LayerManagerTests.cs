@@ -91,6 +91,27 @@ namespace MaDotPaint.Tests
 		}
 
 		[Fact]
+		public void FlipMirrorsEveryLayerAfterItWasDrawn()
+		{
+			var m = WithImage(3, 1);
+			m.AddNewLayer();
+			for (int i = 0; i < 2; i++)
+			{
+				m.GetLayer(i).Image.SetPixel(0, 0, Color.Red);
+				using (var g = Graphics.FromImage(m.GetLayer(i).Image))
+					g.DrawImage(new Bitmap(1, 1), 0, 0);
+			}
+
+			m.Flip();
+
+			for (int i = 0; i < 2; i++)
+			{
+				Assert.Equal(0, m.GetLayer(i).Image.GetPixel(0, 0).A);
+				Assert.Equal(Color.Red.ToArgb(), m.GetLayer(i).Image.GetPixel(2, 0).ToArgb());
+			}
+		}
+
+		[Fact]
 		public void MergeDownDrawsTheSelectedLayerOntoTheOneBelow()
 		{
 			var m = WithImage(2, 1);
