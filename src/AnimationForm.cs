@@ -103,6 +103,9 @@ namespace MaDotPaint
 						pngList.Add(fileName);
 						unit.Save(fileName, ImageFormat.Png);
 					}
+					g.Dispose();
+					unit.Dispose();
+					bmp.Dispose();
 					CreateGifAnimation(tmp, pngList);
 					SystemSounds.Asterisk.Play();
 					MessageBox.Show(tmp + "に保存しました。", "結果", MessageBoxButtons.OK);
@@ -127,6 +130,8 @@ namespace MaDotPaint
 			}
 			// The GIF frame delay is in hundredths of a second. Example: 150 ms becomes 15.
 			BitmapUtil.SaveAnimatedGif(path + "output_anm" + ".gif", srcImages, (ushort)(timer_anim.Interval/10), 0);
+			foreach(Bitmap b in srcImages)
+				b.Dispose();
 		}
 		private void AnimationForm_Shown(object sender, System.EventArgs e)
 		{
@@ -177,6 +182,7 @@ namespace MaDotPaint
 				                                     new Rectangle(animCount%rangeX*animWidth, animCount/rangeX*animHeight, animWidth, animHeight),
 				                                     GraphicsUnit.Pixel);
 			}
+			g.Dispose();
 			
 			pictureBox.Image = img_buff;
 			
@@ -194,7 +200,9 @@ namespace MaDotPaint
 		void AnimationForm_Resize(object sender, System.EventArgs e)
 		{
 			// The buffer is rebuilt to the new picture box size; the old bitmap is not disposed.
-			this.img_buff = new Bitmap(pictureBox.Width, pictureBox.Height);
+			// A minimized window leaves the picture box no size, so the old buffer is kept.
+			if(pictureBox.Width > 0 && pictureBox.Height > 0)
+				this.img_buff = new Bitmap(pictureBox.Width, pictureBox.Height);
 		}
 		#region Windows フォーム デザイナで生成されたコード
 		/// <summary>

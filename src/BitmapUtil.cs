@@ -54,7 +54,14 @@ namespace MaDotPaint
 			buf[pos_x+2] = newc.R;
 			buf[pos_x+3] = newc.A;
 			
-			next(buf, doneList, bitmap.Width, bitmap.Height, x, y, oldc, newc, capacity);
+			// The painted pixels are queued and scanned here one by one, not by recursion, so a
+			// large area cannot run out of stack.
+			var queue = new Queue<Point>();
+			queue.Enqueue(new Point(x, y));
+			while(0 < queue.Count){
+				Point p = queue.Dequeue();
+				next(buf, doneList, queue, bitmap.Width, bitmap.Height, p.X, p.Y, oldc, newc, capacity);
+			}
 			
 			Marshal.Copy(buf, 0, bmpData.Scan0, buf.Length);
 			bitmap.UnlockBits(bmpData);
@@ -66,18 +73,16 @@ namespace MaDotPaint
 		}
 		/// <summary>
 		/// Each call scans the whole row and column through (x, y) until the first pixel out of
-		/// tolerance, then repeats from every pixel it painted. doneList marks the centres already
-		/// scanned so that each centre is handled only once.
+		/// tolerance, and queues every pixel it painted to be scanned from in turn. doneList marks
+		/// the centres already scanned so that each centre is handled only once.
 		/// </summary>
-		static void next(byte[] buf, byte[] doneList, int width, int height, int x, int y, Color oldc, Color newc, int capacity)
+		static void next(byte[] buf, byte[] doneList, Queue<Point> queue, int width, int height, int x, int y, Color oldc, Color newc, int capacity)
 		{
 			int xy = y*width + x;
 			
 			//終わってたらすてる
 			if(doneList[xy] != 0) return;
 			doneList[xy] = 1;
-			
-			Queue<Point> queue = new Queue<System.Drawing.Point>();
 			
 			//left
 			int i;
@@ -147,11 +152,6 @@ namespace MaDotPaint
 				buf[pos_x+3] = newc.A;
 				
 				queue.Enqueue(new Point(x, i));
-			}
-			
-			while(0 < queue.Count){
-				Point p = queue.Dequeue();
-				next(buf, doneList, width, height, p.X, p.Y, oldc, newc, capacity);
 			}
 			
 			

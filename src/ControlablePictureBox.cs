@@ -132,7 +132,7 @@ namespace MaDotPaint
 			// Only one overlay is shown: a resize preview hides any selection or paste preview.
 			if (resizeOn) {
 				// 範囲選択
-				g.FillRectangle(new SolidBrush(Color.FromArgb(80, Color.Aqua)), resizeDrawRect);
+				using (var b = new SolidBrush(Color.FromArgb(80, Color.Aqua))) g.FillRectangle(b, resizeDrawRect);
 				// ガイド
 				DrawGuide(g, Color.LightYellow, resizeDrawRect, resizeOrgRect.Width, resizeOrgRect.Height, 1);
 			}
@@ -150,11 +150,12 @@ namespace MaDotPaint
 					p.StartCap = LineCap.Round;
 					p.EndCap = LineCap.Round;
 					g.DrawLine(p, new Point(r1.X + wd, r1.Y + wd), new Point(r2.X + wd, r2.Y + wd));
+					p.Dispose();
 				}
 				// 矩形
 				else {
 					Rectangle rect = GetDrawRect(selectRect);
-					g.FillRectangle(new SolidBrush(Color.FromArgb(80, Color.Yellow)), rect);
+					using (var b = new SolidBrush(Color.FromArgb(80, Color.Yellow))) g.FillRectangle(b, rect);
 				}
 				
 			}
@@ -164,7 +165,7 @@ namespace MaDotPaint
 
 				g.DrawImage(copyBitmap, r);
 
-				g.FillRectangle(new SolidBrush(Color.FromArgb(64, Color.Yellow)), r);
+				using (var b = new SolidBrush(Color.FromArgb(64, Color.Yellow))) g.FillRectangle(b, r);
 				g.DrawRectangle(Pens.LightYellow, r);
 
 			}
@@ -178,7 +179,7 @@ namespace MaDotPaint
 		{
 			int wd = 6;
 			Brush b = new SolidBrush(c);
-			g.DrawRectangle(new Pen(c), rect);
+			using (var pen = new Pen(c)) g.DrawRectangle(pen, rect);
 			g.FillRectangle(b, rect.X - wd, rect.Y - wd, wd, wd);
 			g.FillRectangle(b, rect.X - wd / 2 + rect.Width / 2, rect.Y - wd, wd, wd);
 			g.FillRectangle(b, rect.X + rect.Width - 1, rect.Y - wd, wd, wd);
@@ -187,6 +188,7 @@ namespace MaDotPaint
 			g.FillRectangle(b, rect.X - wd, rect.Y + rect.Height, wd, wd);
 			g.FillRectangle(b, rect.X - wd / 2 + rect.Width / 2, rect.Y + rect.Height, wd, wd);
 			g.FillRectangle(b, rect.X + rect.Width - 1, rect.Y + rect.Height, wd, wd);
+			b.Dispose();
 			wd = 8;
 			BitmapUtil.DrawNumber(g, rect.X + rect.Width + wd, rect.Y - 9 - wd, w.ToString(), false, color);
 			BitmapUtil.DrawNumber(g, rect.X - wd, rect.Y + rect.Height + wd, h.ToString(), true, color);
@@ -211,6 +213,7 @@ namespace MaDotPaint
 				int x = rect.X + rect.Width * i / layerManager.Width;
 				g.DrawLine(p, x, rect.Y, x, rect.Y + rect.Height);
 			}
+			p.Dispose();
 		}
 
 		/// <summary>
@@ -275,7 +278,7 @@ namespace MaDotPaint
 		public Point SelectStart(int x, int y)
 		{
 			this.selectStartPt = GetPoint(x, y);
-			return this.start;
+			return this.selectStartPt;
 		}
 
 		/// <summary>

@@ -65,14 +65,14 @@ namespace MaDotPaint
                     if (color.A == 0) continue;
 
                     int col = color.ToArgb() & 0xffffff;
-                    int i = 0;
+                    int i = 1;
                     for (; i < colorNum; i++)
                     {
                         if (colors[i] == col) break;
                     }
                     if (i == colorNum)
                     {
-                        // Palette full: later new colours get no entry and end up with index 0.
+                        // Palette full: later new colours get no entry and take the nearest one.
                         if (i == MAX) return colors;
 
                         colors[i] = col;
@@ -101,7 +101,7 @@ namespace MaDotPaint
                     if (color.A == 0) continue;
 
                     int col = color.ToArgb() & 0xf0f0f0;
-                    int i = 0;
+                    int i = 1;
                     for (; i < colorNum; i++)
                     {
                         if (colors[i] == col) break;
@@ -158,15 +158,14 @@ namespace MaDotPaint
 
             int[] colors;
             bool flag = false;
-            // The limit is 256 while slot 0 is taken by transparency, so a picture with exactly
-            // 256 opaque colours passes here but only 255 fit in the palette.
-            if (getColorNum(image, 256) != -1)
+            // Slot 0 is taken by transparency, so one colour fewer than the palette holds fits.
+            if (getColorNum(image, p.Entries.Length - 1) != -1)
             {
-                colors = setPalette(image, p, 256);
+                colors = setPalette(image, p, p.Entries.Length);
             }
             else
             {
-                colors = setReducedPalette(image, p, 256);
+                colors = setReducedPalette(image, p, p.Entries.Length);
                 flag = true;
             }
             bm.Palette = p;
@@ -209,7 +208,7 @@ namespace MaDotPaint
                         *pixel = 0;
                         continue;
                     }
-                    // A colour not found in the table stays at index 0 and shows as transparent.
+                    // A colour not found in the table takes the nearest palette colour below.
                     byte code = 0;
 
                     if (flag)
@@ -217,7 +216,7 @@ namespace MaDotPaint
                         // Must use the same 0xf0f0f0 mask as setReducedPalette, or no lookup would
                         // match.
                         int c = col.ToArgb() & 0xf0f0f0;
-                        for (int i = 0; i < colors.Length; i++)
+                        for (int i = 1; i < colors.Length; i++)
                         {
                             if (colors[i] == c)
                             {
@@ -230,7 +229,7 @@ namespace MaDotPaint
                     else
                     {
                         int c = col.ToArgb() & 0xffffff;
-                        for (int i = 0; i < colors.Length; i++)
+                        for (int i = 1; i < colors.Length; i++)
                         {
                             if (colors[i] == c)
                             {
@@ -239,13 +238,26 @@ namespace MaDotPaint
                             }
                         }
                     }
+                    if (code == 0)
+                    {
+                        int best = int.MaxValue;
+                        for (int i = 1; i < p.Entries.Length; i++)
+                        {
+                            Color e = p.Entries[i];
+                            int d = (e.R - col.R) * (e.R - col.R) + (e.G - col.G) * (e.G - col.G) + (e.B - col.B) * (e.B - col.B);
+                            if (d < best)
+                            {
+                                best = d;
+                                code = (byte)i;
+                            }
+                        }
+                    }
                     *pixel = code;
                 }
             }
 
             bm.UnlockBits(bmpDat);
-            // The check is case-sensitive, so ".GIF" gets a second extension.
-            if (!filename.EndsWith(".gif")) filename += ".gif";
+            if (!filename.EndsWith(".gif", StringComparison.OrdinalIgnoreCase)) filename += ".gif";
             bm.Save(filename, ImageFormat.Gif);
 
             tmp.Dispose();

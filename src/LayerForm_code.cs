@@ -65,6 +65,11 @@ namespace MaDotPaint
 
         private void RefreshLayerList()
         {
+            // The old rows are rebuilt, not reused, so they are disposed with their controls.
+            foreach (var old in layerItemsList)
+            {
+                old.Dispose();
+            }
             layerItemsList.Clear();
             for (int i = 0; i < layerManager.Count; i++)
             {

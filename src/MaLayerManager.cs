@@ -257,8 +257,8 @@ namespace MaDotPaint
 			{
 				Bitmap bmp = new Bitmap(rect.Width, rect.Height);
 				Console.WriteLine("[New Image] w=" + bmp.Width + ", h=" +bmp.Height);
-				Graphics g = Graphics.FromImage(bmp);
-				g.DrawImage(l.Image, -rect.X, -rect.Y);
+				using(Graphics g = Graphics.FromImage(bmp))
+					g.DrawImage(l.Image, -rect.X, -rect.Y);
 				l.Image = bmp;
 			}
 			if(LayerModified != null)
@@ -276,6 +276,7 @@ namespace MaDotPaint
 			{
 				g.DrawImage(l.Image,0,0);
 			}
+			g.Dispose();
 			return joinedImage;
 		}
 		/// <summary>
@@ -287,8 +288,8 @@ namespace MaDotPaint
 			if(this.SelectedIndex > 0)
 			{
 				SaveUndo(true);
-				Graphics g = Graphics.FromImage(GetLayer(SelectedIndex-1).Image);
-				g.DrawImage(GetSelectedLayer().Image, 0,0);
+				using(Graphics g = Graphics.FromImage(GetLayer(SelectedIndex-1).Image))
+					g.DrawImage(GetSelectedLayer().Image, 0,0);
 				layerList.Remove(GetSelectedLayer());
 				current = layerList.Count-1;
 				if(LayerListChanged != null)
@@ -326,6 +327,7 @@ namespace MaDotPaint
 				// half a source pixel.
 				g.PixelOffsetMode = PixelOffsetMode.Half;
 				g.DrawImage(l.Image, new Rectangle(0,0,bmp.Width, bmp.Height));
+				g.Dispose();
 				l.Image = bmp;
 			}
 			if(LayerModified != null)
@@ -357,7 +359,8 @@ namespace MaDotPaint
 		}
 		public void SavePNG(string path)
 		{
-			GetLayerJoinedBitmap().Save(path);
+			using(Bitmap joined = GetLayerJoinedBitmap())
+				joined.Save(path);
 		}
 		public void Setup(Bitmap bmp)
 		{
@@ -366,7 +369,7 @@ namespace MaDotPaint
 		}
 		public void Load(string path)
 		{
-			if(path.EndsWith(".mdp"))
+			if(path.EndsWith(".mdp", StringComparison.OrdinalIgnoreCase))
 				LoadMDP(path);
 			else
 			{
@@ -395,7 +398,7 @@ namespace MaDotPaint
 					layers.Add(layer);
 				}
 				// The current layers are replaced only after every PNG has loaded. If extraction
-				// or decoding throws, the old layers stay and the error is only logged.
+				// or decoding throws, the old layers stay and the error goes on to the caller.
 				layerList.Clear();
 				foreach(MaLayer l in layers)
 				{
@@ -408,18 +411,20 @@ namespace MaDotPaint
 			catch(Exception e)
 			{
 				Console.WriteLine("[LoadMDP] exception : " + e);
+				DeleteDirectory(tmpPath);
+				throw;
 			}
 			DeleteDirectory(tmpPath);
 		}
 		/// <summary>
-		/// Decodes from a stream that is then closed, so the file is not held open and the work
-		/// folder can be deleted.
+		/// Decodes from a copy of the file in memory, so the file is not held open and the work
+		/// folder can be deleted. GDI+ reads the stream for as long as the bitmap lives, so the
+		/// copy stays open.
 		/// </summary>
 		Bitmap LoadBitmapWithoutLock(string path)
 		{
-			FileStream fs = new FileStream(path ,FileMode.Open,FileAccess.Read);
-			Bitmap bmp = (Bitmap)Bitmap.FromStream(fs);
-			fs.Close();
+			MemoryStream ms = new MemoryStream(File.ReadAllBytes(path));
+			Bitmap bmp = (Bitmap)Bitmap.FromStream(ms);
 			return bmp;
 		}
 		public static void DeleteDirectory(string dir)

@@ -139,10 +139,10 @@ namespace MaDotPaint
 				Console.WriteLine("[LoadArgsFile] " + args[1]);
 				InitializeWithLoad(args[1]);
 			}
-			else
+			if (layerManager.Count == 0)
 			{
-				// When there is no command-line file, the app starts with a blank image of the
-				// configured size and no undo history.
+				// When there is no command-line file, or it could not be loaded, the app starts
+				// with a blank image of the configured size and no undo history.
 				Bitmap bmp = new Bitmap(saveData.defaultImageSizeX, saveData.defaultImageSizeY);
 				InitializeWithBitmap(bmp);
 				layerManager.ClearUndo();
@@ -176,13 +176,21 @@ namespace MaDotPaint
 		/// </summary>
 		/// <param name="path"></param>
 		private void InitializeWithLoad(string path) {
+			// レイヤーマネージャを初期化する
+			// 読み込めなかったときは、今の画像とundoとパスをそのまま残す
+			try {
+				layerManager.Load(path);
+			}
+			catch (Exception ex) {
+				Console.WriteLine("[Load] Error : " + ex);
+				MsgBox.Show(this, "ファイルを読み込めませんでした。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			// undoを初期化する
 			layerManager.ClearUndo();
 
 			// 画像パスを初期化する
 			filePath = path;
-			// レイヤーマネージャを初期化する
-			layerManager.Load(filePath);
 			// ピクチャボックスにレイヤーを対応付ける
 			pictureBox.Init();
 			// タイトルを設定する
@@ -224,7 +232,7 @@ namespace MaDotPaint
 				ofd.FilterIndex = 1;
 				ofd.RestoreDirectory = false;
 
-				if (ofd.ShowDialog() == DialogResult.OK) {
+				if (ofd.ShowDialog() == DialogResult.OK && saveAlert()) {
 					this.InitializeWithLoad(ofd.FileName);
 					Environment.CurrentDirectory = Path.GetDirectoryName(ofd.FileName);
 
@@ -990,6 +998,8 @@ namespace MaDotPaint
 						bmp.SetPixel(pt.X, pt.Y, toolStripStatusLabel_col1.BackColor);
 					}
 				}
+				p.Dispose();
+				g.Dispose();
 			}
 			else {
 				//現在の画像のサイズ
@@ -1000,6 +1010,7 @@ namespace MaDotPaint
 					if (save == true) { layerManager.SaveUndo(false); }
 					Graphics g = Graphics.FromImage(bmp);
 					g.DrawImage(copyImage, pt);
+					g.Dispose();
 				}
 			}
 			//マウスの位置を保存する
@@ -1229,7 +1240,7 @@ namespace MaDotPaint
 		private void button_new_ok_Click(object sender, EventArgs e) {
 			FukidashiClose();
 			int x, y;
-			if (int.TryParse(textBox_newX.Text, out x) && int.TryParse(textBox_newY.Text, out y)) {
+			if (int.TryParse(textBox_newX.Text, out x) && int.TryParse(textBox_newY.Text, out y) && x > 0 && y > 0) {
 				Bitmap bmp = new Bitmap(x, y);
 
 				InitializeWithBitmap(bmp);
@@ -1338,6 +1349,8 @@ namespace MaDotPaint
 			// The text size is measured against the layer's Graphics, so the text bitmap fits the
 			// rendered string.
 			Size s = TextRenderer.MeasureText(Graphics.FromImage(layerManager.GetSelectedLayer().Image), str, f);
+			// 空の文字列には描くものがない
+			if (s.Width == 0 || s.Height == 0) return;
 
 			//文字列を描画して表示する
 			Bitmap draw_image = new Bitmap(s.Width, s.Height);

@@ -38,10 +38,14 @@ namespace MaDotPaint
 			IntPtr threadID = WinAPI.GetCurrentThreadId();
 
 			// スレッド固有のメッセージを取得するフックを登録
-			m_hHook = WinAPI.SetWindowsHookEx(WinAPI.WH_CBT, new WinAPI.HOOKPROC(HookProc), handle, threadID);
+			WinAPI.HOOKPROC hookProc = new WinAPI.HOOKPROC(HookProc);
+			m_hHook = WinAPI.SetWindowsHookEx(WinAPI.WH_CBT, hookProc, handle, threadID);
 
 			// メッセージボックスを表示
-			return MessageBox.Show(m_ownerWindow, messageBoxText, caption, button, icon);
+			DialogResult result = MessageBox.Show(m_ownerWindow, messageBoxText, caption, button, icon);
+			// The hook calls the delegate while the box is open, so it must not be collected before.
+			GC.KeepAlive(hookProc);
+			return result;
 		}
 
 		/// <summary>

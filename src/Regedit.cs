@@ -27,9 +27,8 @@ namespace MaDotPaint
 
         public static bool ExistReg()
         {
-            RegistryKey shellKey = Registry.CurrentUser.OpenSubKey("Software\\Classes\\*\\shell\\MaDotPain");
-
-            return shellKey != null;
+            using (RegistryKey shellKey = Registry.CurrentUser.OpenSubKey("Software\\Classes\\*\\shell\\MaDotPain"))
+                return shellKey != null;
         }
 
         public static void DeleteReg()

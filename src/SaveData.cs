@@ -104,11 +104,11 @@ namespace MaDotPaint
 		{
 			try {
 				DataContractSerializer s = new DataContractSerializer(typeof(SaveData));
-				XmlReader xr = XmlReader.Create(AppDomain.CurrentDomain.BaseDirectory + path);
-				SaveData data = (SaveData)s.ReadObject(xr);
-				xr.Close();
-				Console.WriteLine("[SaveData load] load success.");
-				return data;
+				using (XmlReader xr = XmlReader.Create(AppDomain.CurrentDomain.BaseDirectory + path)) {
+					SaveData data = (SaveData)s.ReadObject(xr);
+					Console.WriteLine("[SaveData load] load success.");
+					return data;
+				}
 			}
 			catch (Exception e) {
 				Console.WriteLine("[SaveData load] load failed.\r\n" + e.StackTrace);

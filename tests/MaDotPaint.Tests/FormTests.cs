@@ -45,8 +45,10 @@ namespace MaDotPaint.Tests
 			using (var form = new LayerForm(m))
 			{
 				form.Show();
+				var firstRow = form.panel_itemList.Controls[0];
 				for (int i = 0; i < 40; i++)
 					Private.Click(form, "button_plus_Click");
+				Assert.True(firstRow.IsDisposed);
 				Assert.Equal(32, m.Count);
 				Assert.Equal(32, form.panel_itemList.Controls.Count - 1);
 
@@ -84,6 +86,22 @@ namespace MaDotPaint.Tests
 				gif.SelectActiveFrame(FrameDimension.Time, 1);
 				Assert.Equal(Color.Red.ToArgb(), gif.GetPixel(1, 0).ToArgb());
 				Assert.Equal(0, gif.GetPixel(0, 0).A);
+			}
+		}
+
+		[Fact]
+		public void AnimationWindowKeepsRunningWithoutAView()
+		{
+			var m = new MaLayerManager();
+			m.Setup(new Bitmap(16, 16));
+			using (var form = new AnimationForm(m))
+			{
+				form.Show();
+				// Minimized on Windows, the docked view has no size when Resize runs.
+				var view = Private.Field<PictureBox>(form, "pictureBox");
+				view.Dock = DockStyle.None;
+				view.Size = Size.Empty;
+				Private.Click(form, "AnimationForm_Resize");
 			}
 		}
 
