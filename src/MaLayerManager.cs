@@ -411,10 +411,12 @@ namespace MaDotPaint
 			catch(Exception e)
 			{
 				Console.WriteLine("[LoadMDP] exception : " + e);
-				DeleteDirectory(tmpPath);
 				throw;
 			}
-			DeleteDirectory(tmpPath);
+			finally
+			{
+				DeleteDirectory(tmpPath);
+			}
 		}
 		/// <summary>
 		/// Decodes from a copy of the file in memory, so the file is not held open and the work
