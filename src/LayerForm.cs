@@ -104,7 +104,7 @@ namespace MaDotPaint
                 p.Left = 1;
                 // Child positions in an auto-scrolled panel are relative to the visible area, so
                 // the current scroll offset is subtracted.
-                p.Top = i * (pHeight + 1) + 1 - panel_itemList.VerticalScroll.Value;
+                p.Top = i * (pHeight + itemInterval) + 1 - panel_itemList.VerticalScroll.Value;
 
                 panel_itemList.Controls.Add(p);
             }
@@ -207,14 +207,14 @@ namespace MaDotPaint
                 // Maps the pointer to the nearest gap between rows. Adding 18 (half of pHeight)
                 // rounds to the closer boundary, and 37 is the row pitch. For example, with scroll
                 // 0, panel.Top 1 and e.Y 20: (0 + 21 + 18) / 37 = 1, the gap below the first row.
-                int k = (panel_itemList.VerticalScroll.Value + (e.Y + panel.Top) + 18) / (pHeight + 1);
+                int k = (panel_itemList.VerticalScroll.Value + (e.Y + panel.Top) + 18) / (pHeight + itemInterval);
                 // Clamps to 0..Count so a drag past either end still lands on the first or last
                 // gap.
                 k = Math.Max(Math.Min(k, layerItemsList.Count), 0);
 
                 // Shifts the marker 3 pixels up so it straddles the 1-pixel gap above row k, in
                 // scrolled client coordinates.
-                pInsert.Top = k * (pHeight + 1) + 1 - 3 - panel_itemList.VerticalScroll.Value;
+                pInsert.Top = k * (pHeight + itemInterval) + 1 - 3 - panel_itemList.VerticalScroll.Value;
 
                 // The gap after the last row gets a thinner marker.
                 if (k == layerManager.Count)
@@ -234,16 +234,16 @@ namespace MaDotPaint
             if (e.Button == MouseButtons.Left)
             {
                 Panel panel = o as Panel;
-                int k = (panel_itemList.VerticalScroll.Value + (e.Y + panel.Top) + 18) / (pHeight + 1);
+                int k = (panel_itemList.VerticalScroll.Value + (e.Y + panel.Top) + 18) / (pHeight + itemInterval);
                 k = Math.Max(Math.Min(k, layerItemsList.Count), 0);
 
                 // Same row-top formula used when laying out the panels, so it matches
                 // selectedPanel.Top exactly.
-                int y = k * (pHeight + 1) - panel_itemList.VerticalScroll.Value + 1;
+                int y = k * (pHeight + itemInterval) - panel_itemList.VerticalScroll.Value + 1;
 
                 // Dropping into the gap just above or just below the selected row would leave the
                 // order unchanged, so no reorder is requested.
-                if (selectedPanel.Top != y && selectedPanel.Top + (pHeight + 1) != y)
+                if (selectedPanel.Top != y && selectedPanel.Top + (pHeight + itemInterval) != y)
                 {
                     // Converts a gap index, counted from the top, into a layer index counted from
                     // the bottom. With 4 layers, k = 0 gives 4 (topmost) and k = 4 gives 0.
