@@ -560,7 +560,7 @@ namespace MaDotPaint
 		/// タイトルを最新の情報にする
 		/// </summary>
 		private void SetTitle(bool modified = false) {
-			this.Text = "MaDotPaint  [" + filePath + "]" + (modified ? " *" : "");
+			this.Text = APPNAME + "  [" + filePath + "]" + (modified ? " *" : "");
 		}
 
 		private void UpdateStatubar(MouseEventArgs e = null, int resizeX = -1, int resizeY = -1) {
