@@ -157,7 +157,7 @@ namespace MaDotPaint
             ColorPalette p = GetColorPalette(image, nColors);
 
             int[] colors;
-            bool flag = false;
+            bool reduced = false;
             // Slot 0 is taken by transparency, so one colour fewer than the palette holds fits.
             if (getColorNum(image, p.Entries.Length - 1) != -1)
             {
@@ -166,7 +166,7 @@ namespace MaDotPaint
             else
             {
                 colors = setReducedPalette(image, p, p.Entries.Length);
-                flag = true;
+                reduced = true;
             }
             bm.Palette = p;
 
@@ -211,7 +211,7 @@ namespace MaDotPaint
                     // A colour not found in the table takes the nearest palette colour below.
                     byte code = 0;
 
-                    if (flag)
+                    if (reduced)
                     {
                         // Must use the same 0xf0f0f0 mask as setReducedPalette, or no lookup would
                         // match.
