@@ -352,18 +352,15 @@ namespace MaDotPaint
 			var sw = new Stopwatch();
 			sw.Start();
 			
-			var bmp = orgBmp;
-			
-			
-			var bmpData = bmp.LockBits(
-				new Rectangle(0, 0, bmp.Width, bmp.Height),
+			var bmpData = orgBmp.LockBits(
+				new Rectangle(0, 0, orgBmp.Width, orgBmp.Height),
 				ImageLockMode.ReadWrite,
 				PixelFormat.Format32bppArgb
 			);
-			var readBuf = new byte[bmp.Width*bmp.Height*4];
+			var readBuf = new byte[orgBmp.Width*orgBmp.Height*4];
 			Marshal.Copy(bmpData.Scan0, readBuf, 0, readBuf.Length);
 			
-			bmp.UnlockBits(bmpData);
+			orgBmp.UnlockBits(bmpData);
 			
 			
 			
@@ -401,7 +398,7 @@ namespace MaDotPaint
 					var col = Color.FromArgb( BitConverter.ToInt32(readBuf, pos_4) );
 					// Any pixel that is not fully opaque goes to index 0, whatever its colour.
 					if(col.A < 255){
-						readIndexedBuf[pos_indexed] = (byte)0; //透過色
+						readIndexedBuf[pos_indexed] = 0; //透過色
 						continue;
 					}
 					
@@ -441,7 +438,7 @@ namespace MaDotPaint
 			bool hasGlobalColorTable = false;
 			int globalColorTableSize = 0;
 			
-			for(int i = 0, baseImagesLength = (int) baseImages.Length; i < baseImagesLength; i++)
+			for(int i = 0, baseImagesLength = baseImages.Length; i < baseImagesLength; i++)
 			{
 				baseImages[i].Save(ms, ImageFormat.Gif);
 				ms.Position = 0;
@@ -454,20 +451,20 @@ namespace MaDotPaint
 					// The logical screen descriptor is 7 bytes. In byte 4, bit 7 flags a global
 					// colour table and the low 3 bits give its size n, for 2^(n+1) entries of 3
 					// bytes, so n = 7 gives 768 bytes.
-					byte[] localScreenDescriptor = ReadBytes(ms, 7);
+					byte[] logicalScreenDescriptor = ReadBytes(ms, 7);
 					// Check for global color table presence
-					if((localScreenDescriptor[4] & 128) != 0) {
+					if((logicalScreenDescriptor[4] & 128) != 0) {
 						// 0x00000GGG
 						// G = byte size of global color table
-						globalColorTableSize = (localScreenDescriptor[4] & 7);
+						globalColorTableSize = (logicalScreenDescriptor[4] & 7);
 						hasGlobalColorTable = true;
 					}
 					else
 						hasGlobalColorTable = false;
 					// Clear byte size of global color table
-					localScreenDescriptor[4] = (byte) (localScreenDescriptor[4] & 0x78);
-					// Write local screen descriptor
-					bw.Write(localScreenDescriptor);
+					logicalScreenDescriptor[4] = (byte) (logicalScreenDescriptor[4] & 0x78);
+					// Write logical screen descriptor
+					bw.Write(logicalScreenDescriptor);
 					
 					// Write application extension block for looping
 					bw.Write(GetApplicationExtension(loopCount));
