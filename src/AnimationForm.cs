@@ -89,8 +89,6 @@ namespace MaDotPaint
 					int rangeX = bmp.Width/animWidth;
 					int rangeY = bmp.Height/animHeight;
 					int max = rangeX*rangeY;
-					if(bmp == null)
-						return;
 					Bitmap unit = new Bitmap(animWidth, animHeight);
 					Graphics g = Graphics.FromImage(unit);
 					g.InterpolationMode = InterpolationMode.NearestNeighbor;
@@ -129,7 +127,7 @@ namespace MaDotPaint
 				bmptmp.Dispose();
 			}
 			// The GIF frame delay is in hundredths of a second. Example: 150 ms becomes 15.
-			BitmapUtil.SaveAnimatedGif(path + "output_anm" + ".gif", srcImages, (ushort)(timer_anim.Interval/10), 0);
+			BitmapUtil.SaveAnimatedGif(path + "output_anm.gif", srcImages, (ushort)(timer_anim.Interval/10), 0);
 			foreach(Bitmap b in srcImages)
 				b.Dispose();
 		}
@@ -148,7 +146,7 @@ namespace MaDotPaint
 			int max = rangeX*rangeY;
 			int pwidth = pictureBox.Width-DRAW_MARGIN*2;
 			int pheight = pictureBox.Height-DRAW_MARGIN*2;
-			double scale = Math.Min((double)(pwidth)/(double)(animWidth), (double)(pheight)/(double)(animHeight));
+			double scale = Math.Min((double)pwidth/animWidth, (double)pheight/animHeight);
 			// Scale fits one cell inside the margins but never drops below 1x.
 			int w = Math.Max((int)(animWidth*scale), animWidth);
 			int h = Math.Max((int)(animHeight*scale), animHeight);
@@ -187,14 +185,14 @@ namespace MaDotPaint
 			pictureBox.Image = img_buff;
 			
 			// Wraps to frame 0 after the last cell.
-			animCount = (animCount+1)%(max);
+			animCount = (animCount+1)%max;
 
 		}
 		void timer_anim_Tick(object sender, System.EventArgs e)
 		{
 			NextAnimation();
 			// Shows the index of the next frame to be drawn, counting from 1.
-			textBox_status.Text = ((animCount)+1).ToString();
+			textBox_status.Text = (animCount+1).ToString();
 		}
 
 		void AnimationForm_Resize(object sender, System.EventArgs e)
