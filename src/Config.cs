@@ -44,7 +44,7 @@ namespace MaDotPaint
 			// The palette is stored by file name, as MainForm joins it to its palette folder. The
 			// empty entry is the built-in palette.
 			comboBox_palette.Items.Add("");
-			foreach(string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "palette"), "*.pal"))
+			foreach(string f in Directory.GetFiles(MainForm.PALETTE_DIRECTORY, "*.pal"))
 				comboBox_palette.Items.Add(Path.GetFileName(f));
 			comboBox_palette.Text = saveData.defaultPalette;
 			panel_backColor.BackColor = saveData.defaultBackColor;

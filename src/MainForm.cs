@@ -35,7 +35,7 @@ namespace MaDotPaint
 		private bool controlMove;
 		private SaveData saveData;
 		private bool outofarea;
-		private string PALETTE_DIRECTORY = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "palette") + Path.DirectorySeparatorChar;
+		internal static readonly string PALETTE_DIRECTORY = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "palette") + Path.DirectorySeparatorChar;
 
 		private Point lastCursolPos = Point.Empty;
 		private System.Windows.Forms.Cursor cursor_rect  = new System.Windows.Forms.Cursor(new MemoryStream(Resources.cursor_rect ));
